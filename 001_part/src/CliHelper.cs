@@ -1,0 +1,27 @@
+using System;
+using System.Reflection;
+using System.IO;
+
+internal class CliHelper
+{
+    public CliHelper()
+    {
+    }
+
+    /// <summary>
+    /// Loads a missing assembly from this assembly's folder. Any version or culture after the first
+    /// comma is dropped, so "Foo, Version=1.0" loads Foo.dll.
+    /// </summary>
+    public Assembly Do(object sender, ResolveEventArgs args)
+    {
+        string dll = Assembly.GetExecutingAssembly().Location;
+        dll = Path.GetDirectoryName(dll);
+
+        int comma = args.Name.IndexOf(',');
+        string assembly = (comma >= 0 ? args.Name.Substring(0, comma) : args.Name) + ".dll";
+
+        dll = Path.Combine(dll, assembly);
+
+        return Assembly.LoadFrom(dll);
+    }
+}
