@@ -1,11 +1,21 @@
 using System;
 using System.Reflection;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 internal class CliHelper
 {
     public CliHelper()
     {
+    }
+
+    /// <summary>
+    /// Registers Do as soon as the module is loaded, before any of its code runs.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void Register()
+    {
+        AppDomain.CurrentDomain.AssemblyResolve += new CliHelper().Do;
     }
 
     /// <summary>

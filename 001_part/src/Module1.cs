@@ -9,13 +9,11 @@ using MxTrayPlugIn;
 
     internal partial class Module1
     {
-        [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [DllImport("libc", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* @new(UInt32 p0);
 
-        [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        [MethodImpl(MethodImplOptions.Unmanaged)]
+        [DllImport("libc", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void delete(void* p0);
 
