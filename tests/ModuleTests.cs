@@ -77,5 +77,6 @@ public unsafe class ModuleTests : IDisposable
         string beside = Path.Combine(Path.GetDirectoryName(typeof(MxFragmentation).Assembly.Location), "TortaZa.dll");
 
         Assert.Equal(beside, new CliHelper().Do(null, new ResolveEventArgs(name)).Location);
+        Assert.Null(new CliHelper().Do(null, new ResolveEventArgs(name.Replace("TortaZa", "TortaZa.resources"))));
     }
 }

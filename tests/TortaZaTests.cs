@@ -22,6 +22,7 @@ public class TortaZaTests
     public void IoStatusBlockGivesBackItsStatus(uint status)
     {
         Assert.Equal((NtStatusEnum)status, new NativeIoStatusBlock((NtStatusEnum)status).Status);
+        Assert.Equal((NtStatusEnum)status, new NativeIoStatusBlock(new IntPtr((long)status)).Status);
     }
 
     [Fact]

@@ -20,7 +20,7 @@ internal class CliHelper
 
     /// <summary>
     /// Loads a missing assembly from this assembly's folder. Any version or culture after the first
-    /// comma is dropped, so "Foo, Version=1.0" loads Foo.dll.
+    /// comma is dropped, so "Foo, Version=1.0" loads Foo.dll. Null when no such file is there.
     /// </summary>
     public Assembly Do(object sender, ResolveEventArgs args)
     {
@@ -32,6 +32,6 @@ internal class CliHelper
 
         dll = Path.Combine(dll, assembly);
 
-        return Assembly.LoadFrom(dll);
+        return File.Exists(dll) ? Assembly.LoadFrom(dll) : null;
     }
 }

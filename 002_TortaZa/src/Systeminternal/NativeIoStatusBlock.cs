@@ -33,9 +33,8 @@ namespace TortaZa.Systeminternal
 
         public NtStatusEnum Status
         {
-            // Only the low 32 bits are read back; on 64-bit, ToInt32 throws OverflowException if
-            // the stored pointer exceeds the int range.
-            get { return unchecked((NtStatusEnum)_pointer.ToInt32()); }
+            // Only the low 32 bits are read back, whether or not the native call sign-extended them.
+            get { return unchecked((NtStatusEnum)_pointer.ToInt64()); }
         }
     }
 }
