@@ -29,10 +29,10 @@ using MxTrayPlugIn;
         /// <summary>
         /// Helper's constructor: holds the results and leaves no current result.
         /// </summary>
-        internal static unsafe Helper* bo(Helper* t, List<Result> results, MxFragmentation m)
+        internal static unsafe Helper* InitHelper(Helper* report, List<Result> results, MxFragmentation m)
         {
-            t->Results = GCHandle.ToIntPtr(GCHandle.Alloc(results));
-            t->Index = -1;
-            return t;
+            report->Results = GCHandle.ToIntPtr(GCHandle.Alloc(results));
+            report->Index = -1;
+            return report;
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
 
@@ -11,45 +10,45 @@ using MxTrayPlugIn;
     {
         [DllImport("libc", EntryPoint = "malloc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void* @new(UInt32 p0);
+        public static extern unsafe void* @new(UInt32 size);
 
         [DllImport("libc", EntryPoint = "free", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern unsafe void delete(void* p0);
+        public static extern unsafe void delete(void* pointer);
 
         /// <summary>
         /// Replaces the report held at offset 4 of the wrapper. If the analysis returns null, the
         /// old report is freed and the slot stays null.
         /// </summary>
-        internal static unsafe void Analyze(MxDefragModuleWrapper* t)
+        internal static unsafe void Analyze(MxDefragModuleWrapper* wrapper)
         {
             Helper* result;
-            Helper* ay;
-            List<Result> az;
-            IEnumerable<Result> sr;
+            Helper* report;
+            List<Result> results;
+            IEnumerable<Result> analysis;
             MxFragmentation m;
             // The wrapper keeps its report pointer at byte offset 4; both analyze methods read and
             // write this slot.
-            Helper** slot = (Helper**)((byte*)t + 4);
+            Helper** slot = (Helper**)((byte*)wrapper + 4);
             if (*slot != null)
             {
                 delete(*slot);
                 *slot = null;
             }
             m = new MxFragmentation();
-            sr = m.Analyze();
+            analysis = m.Analyze();
 
-            if (null != sr)
+            if (null != analysis)
             {
-                az = new List<Result>(sr);
-                // Allocates 12 bytes for the native report, whose int field at offset 8 is cleared
+                results = new List<Result>(analysis);
+                // Allocates 12 bytes for the native report, whose Index is cleared
                 // below whenever results exist.
-                ay = (Helper*)@new(12);
+                report = (Helper*)@new(12);
                 try
                 {
-                    if (null != ay)
+                    if (null != report)
                     {
-                        result = bo(ay, az, m);
+                        result = InitHelper(report, results, m);
                     }
                     else
                     {
@@ -58,14 +57,14 @@ using MxTrayPlugIn;
                 }
                 catch
                 {
-                    if (null != ay) delete((void*)ay);
+                    if (null != report) delete(report);
                     throw;
                 }
                 // When the allocation fails, result is null and this write dereferences null if
                 // results exist.
-                if (az.Count > 0)
+                if (results.Count > 0)
                 {
-                    *(int*)((byte*)result + 8) = 0;
+                    result->Index = 0;
                 }
                 *slot = result;
             }
@@ -75,36 +74,36 @@ using MxTrayPlugIn;
         /// Unlike Analyze, a null result becomes an empty list, so the slot always gets a fresh
         /// report unless allocation fails.
         /// </summary>
-        internal static unsafe void AnalyzeSystemDrive(MxDefragModuleWrapper* t)
+        internal static unsafe void AnalyzeSystemDrive(MxDefragModuleWrapper* wrapper)
         {
             Helper* result;
-            Helper* ay;
-            List<Result> az;
-            IEnumerable<Result> sr;
+            Helper* report;
+            List<Result> results;
+            IEnumerable<Result> analysis;
             MxFragmentation m;
             m = new MxFragmentation();
-            sr = m.AnalyzeSystemDrive();
+            analysis = m.AnalyzeSystemDrive();
 
-            if (null != sr)
+            if (null != analysis)
             {
-                az = new List<Result>(sr);
+                results = new List<Result>(analysis);
             }
             else
             {
-                az = new List<Result>();
+                results = new List<Result>();
             }
-            Helper** slot = (Helper**)((byte*)t + 4);
+            Helper** slot = (Helper**)((byte*)wrapper + 4);
             if (*slot != null)
             {
                 delete(*slot);
                 *slot = null;
             }
-            ay = (Helper*)@new(12);
+            report = (Helper*)@new(12);
             try
             {
-                if (null != ay)
+                if (null != report)
                 {
-                    result = bo(ay, az, m);
+                    result = InitHelper(report, results, m);
                 }
                 else
                 {
@@ -113,17 +112,17 @@ using MxTrayPlugIn;
             }
             catch
             {
-                if (null != ay) delete((void*)ay);
+                if (null != report) delete(report);
                 throw;
             }
-            if (az.Count > 0)
+            if (results.Count > 0)
             {
-                *(int*)((byte*)result + 8) = 0;
+                result->Index = 0;
             }
             *slot = result;
         }
 
-        internal static unsafe void DefragSystemDrive(MxDefragModuleWrapper* t)
+        internal static unsafe void DefragSystemDrive(MxDefragModuleWrapper* wrapper)
         {
             MxFragmentation m = new MxFragmentation();
             m.DefragSystemDrive();
